@@ -1,0 +1,88 @@
+using Online_Book_Store_Project.Models;
+using System;
+using System.Collections.Generic;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Security;
+using WebMatrix.WebData;
+
+namespace Online_Book_Store_Project.Controllers
+
+{
+    public class HomeController : Controller
+    {
+        /// <summary>
+        /// Static, so this flag is shared across all requests and users; 1 marks a failed login, 0
+        /// a success.
+        /// </summary>
+        public static int i;
+        IUserStore user;
+        IBookStore book;
+
+        public HomeController(IUserStore s, IBookStore b) {
+            // Each request builds a new controller, so this resets the shared flag for every
+            // visitor.
+            i = 0;
+            user = s;
+            book = b;
+        }    
+        public ActionResult Index()
+        {
+            List<Book> list = book.getData();
+
+            return View(list);
+        }
+        [Authorize]
+        public ActionResult LogOut()
+        {
+            WebSecurity.Logout();
+            return RedirectToAction("log");
+        }
+
+        public ActionResult log()
+        {
+            return View();
+        }
+        [HttpPost]
+        public ActionResult Check()
+        {
+            string u = Request["username"];
+            string p = Request["password"];
+            // Only the name "Admin" is checked against the credentials in Web.config; every other
+            // name goes to the WebSecurity membership store.
+            if (u.Equals("Admin"))
+            {
+                bool auth = FormsAuthentication.Authenticate(u, p);
+                if (auth)
+                {
+                    i = 0;
+                    // The cookie name must stay "Admin" to match the Authorize(Users="Admin")
+                    // checks.
+                    FormsAuthentication.SetAuthCookie(u, false);
+                    return RedirectToAction("Index");
+                }
+                else
+                {
+                    i = 1;
+                    return RedirectToAction("log");
+                }
+            }
+
+            else if (user.verify(u, p))
+            {
+                i = 0;
+                return RedirectToAction("Index");
+            }
+
+            else
+            {
+                i = 1;
+                return RedirectToAction("log");
+            }
+
+
+        }
+
+
+    }
+}

@@ -1,0 +1,32 @@
+using Online_Book_Store_Project.Models;
+using System;
+using System.Web;
+using System.Web.Mvc;
+
+namespace Online_Book_Store_Project.Controllers
+
+{
+    public class SignUpController : Controller
+    {
+        public IUserStore u;
+        public SignUpController(IUserStore u1)
+        {
+            u = u1;
+        }
+        // GET: SignUp
+        public ActionResult SignUp()
+        {
+           return View();
+        }
+
+        [HttpPost]
+        public ActionResult Save()
+        {
+            // A name that already exists makes CreateUserAndAccount throw, and nothing here
+            // catches it.
+            u.save(Request["User"], Request["Password"]);
+            // The relative action name resolves to /Home/Index.
+            return RedirectToAction("../Home/Index");
+        }
+    }
+}
