@@ -1,0 +1,1 @@
+<%@ Application Inherits="Online_Book_Store_Project.MvcApplication" Language="C#" %>
