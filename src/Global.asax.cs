@@ -1,6 +1,7 @@
 using System.Web.Http;
 using System.Web.Mvc;
 using System.Web.Routing;
+using WebMatrix.WebData;
 
 namespace Online_Book_Store_Project
 {
@@ -11,6 +12,7 @@ namespace Online_Book_Store_Project
             GlobalConfiguration.Configure(WebApiConfig.Register);
             FilterConfig.RegisterGlobalFilters(GlobalFilters.Filters);
             RouteConfig.RegisterRoutes(RouteTable.Routes);
+            WebSecurity.InitializeDatabaseConnection("Database2", "Users", "Id", "UserName", true);
         }
     }
 }

@@ -7,6 +7,8 @@ cp -r src "$t/site"
 rm -rf "$t/site/App_Data/"*.db "$t/site/Files"
 SITE=$t/site PORT=18080 ./start.sh > "$t/log" 2>&1 & server=$!
 u=http://127.0.0.1:18080 passed=0 failed=0
+# go JAR CURL-ARGS...: a request with the cookies of JAR, printing the body, then the status and redirect
+go() { local jar=$t/$1; shift; curl -s -c $jar -b $jar -w '\n%{http_code} %{redirect_url}' "$@"; }
 check() {
   if eval "$2"; then passed=$((passed + 1)); else failed=$((failed + 1)); echo "FAIL: $1"; fi
 }
@@ -14,6 +16,14 @@ for i in $(seq 90); do curl -sf -o /dev/null $u/ && break; sleep 2; done
 
 sqlite3 "$t/site/App_Data/Database1.db" "INSERT INTO Books VALUES ('Tafsir', 5, 'Quran', 'Ibn Kathir', 'Files')"
 check "home page lists the books" 'curl -s $u/ | grep -q "<td>Tafsir</td><td>Ibn Kathir</td><td>Quran</td><td>5</td>"'
+
+check "a member signs up, logs in and sees the books" 'go m -d "User=amina&Password=pw1" $u/SignUp/Save | grep -q "302 .*/Home/Index" &&
+  go m -d "username=amina&password=pw1" $u/Home/Check | grep -q "302 .*/$" && go m $u/Book/IndexBook | grep -q Tafsir'
+check "a wrong password goes back to the login page, no cookie" 'go x -d "username=amina&password=bad" $u/Home/Check | grep -q "302 .*/Home/log" && ! grep -q AUTH $t/x'
+check "Admin logs in with the configured password" 'go a -d "username=Admin&password=admin-pass" $u/Home/Check | grep -q "302 .*/$" && grep -q AUTH $t/a'
+check "Admin with a wrong password gets no cookie" 'go y -d "username=Admin&password=bad" $u/Home/Check | grep -q "302 .*/Home/log" && ! grep -q AUTH $t/y'
+check "after logging out the books need a login" 'go m $u/Home/LogOut > /dev/null && go m $u/Book/IndexBook | grep -q "302 .*/Home/log?ReturnUrl"'
+check "a taken name ends on the error page" 'go n -d "User=amina&Password=x" $u/SignUp/Save | grep -q "<h2>Error</h2>"'
 
 kill $server; wait $server
 [ $failed = 0 ] || tail -n 30 "$t/log"
