@@ -3,6 +3,7 @@
 # fastcgi-mono-server4, standing in for IIS. SITE names another copy of src/ to serve, unbuilt.
 cd "$(dirname "$0")"
 site=$(realpath "${SITE:-src}") port=${PORT:-8080} run=$(mktemp -d)
+chmod 755 "$run"
 [ -n "$SITE" ] || dotnet build src -v q -nologo || exit 1
 mkdir -p "$site/Files"
 [ -f "$site/App_Data/Database1.db" ] || sqlite3 "$site/App_Data/Database1.db" < src/App_Data/Database1.sql
@@ -21,7 +22,7 @@ http {
 CONF
 fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:$((port + 1)) & mono=$!
 nginx -e stderr -c "$run/nginx.conf" & web=$!
-trap 'kill $mono $web; rm -rf "$run"' EXIT
+trap 'kill $mono $web; wait; rm -rf "$run"' EXIT
 trap exit INT TERM
 echo "serving $site on http://127.0.0.1:$port"
 wait

@@ -9,6 +9,8 @@ SITE=$t/site PORT=18080 ./start.sh > "$t/log" 2>&1 & server=$!
 u=http://127.0.0.1:18080 passed=0 failed=0
 # go JAR CURL-ARGS...: a request with the cookies of JAR, printing the body, then the status and redirect
 go() { local jar=$t/$1; shift; curl -s -c $jar -b $jar -w '\n%{http_code} %{redirect_url}' "$@"; }
+# up JAR BOOK PRICE CATEGORY AUTHOR FILE: uploads a book
+up() { go $1 -F Book=$2 -F Price=$3 -F C=$4 -F Name=$5 -F File=@$t/$6 $u/Upload/Save; }
 check() {
   if eval "$2"; then passed=$((passed + 1)); else failed=$((failed + 1)); echo "FAIL: $1"; fi
 }
@@ -24,6 +26,19 @@ check "Admin logs in with the configured password" 'go a -d "username=Admin&pass
 check "Admin with a wrong password gets no cookie" 'go y -d "username=Admin&password=bad" $u/Home/Check | grep -q "302 .*/Home/log" && ! grep -q AUTH $t/y'
 check "after logging out the books need a login" 'go m $u/Home/LogOut > /dev/null && go m $u/Book/IndexBook | grep -q "302 .*/Home/log?ReturnUrl"'
 check "a taken name ends on the error page" 'go n -d "User=amina&Password=x" $u/SignUp/Save | grep -q "<h2>Error</h2>"'
+
+head -c 6000000 /dev/urandom > $t/big.pdf
+echo %PDF-1.4 > $t/small.pdf
+check "Admin uploads two books, listed and as JSON" 'up a Jalalayn 7 Quran Suyuti big.pdf | grep -q "302 .*/Home/Index" &&
+  up a Riyad 3 Hadees Nawawi small.pdf | grep -q "302 .*/Home/Index" && [ $(go a $u/Book/IndexBook | grep -c "<td>\(Jalalayn\|Riyad\)</td>") = 2 ] &&
+  go a "$u/Book/getData?name=Riyad" | grep -q "{\"Name\":\"Riyad\",\"Price\":3,\"Catagory_\":\"Hadees\",\"Author\":\"Nawawi\",\"Location\":\"Files\"}"'
+check "an unknown name gives no book" '[ "$(go a "$u/Book/getData?name=Nope")" = "$(printf "\n200 ")" ]'
+check "a download gives back the uploaded bytes" 'curl -s -b $t/a "$u/Book/DownloadFile?name=Jalalayn" | cmp -s - $t/big.pdf'
+check "a taken name is refused" 'up a Riyad 3 Hadees Nawawi small.pdf | grep -q "^404 "'
+check "a member may not upload" 'go m -d "username=amina&password=pw1" $u/Home/Check > /dev/null &&
+  up m Other 1 Quran Someone small.pdf | grep -q "302 .*/Home/log?ReturnUrl"'
+check "a download may not leave Files" 'go a "$u/Book/DownloadFile?name=../Web.config" | grep -q "^404 "'
+check "deleting a book leaves the other" 'go a "$u/Book/DeleteBook?name=Jalalayn" > $t/d && grep -q "<td>Riyad</td>" $t/d && ! grep -q Jalalayn $t/d'
 
 kill $server; wait $server
 [ $failed = 0 ] || tail -n 30 "$t/log"
