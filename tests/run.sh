@@ -40,6 +40,12 @@ check "a member may not upload" 'go m -d "username=amina&password=pw1" $u/Home/C
 check "a download may not leave Files" 'go a "$u/Book/DownloadFile?name=../Web.config" | grep -q "^404 "'
 check "deleting a book leaves the other" 'go a "$u/Book/DeleteBook?name=Jalalayn" > $t/d && grep -q "<td>Riyad</td>" $t/d && ! grep -q Jalalayn $t/d'
 
+for c in Quran:Tafsir:Riyad Hadees:Riyad:Tafsir; do
+  IFS=: read page own other <<< $c
+  check "Book/$page lists its own books only" 'go m $u/Book/$page > $t/c && grep -q "<td>$own</td>" $t/c && ! grep -q "<td>$other</td>" $t/c'
+done
+check "a search asks Book/getData for the name" 'go m -d name=Riyad $u/Search/result > $t/s && grep -q "data-name=\"Riyad\"" $t/s && grep -q "/Book/getData?name=" $t/s'
+
 kill $server; wait $server
 [ $failed = 0 ] || tail -n 30 "$t/log"
 rm -rf "$t"
