@@ -38,7 +38,9 @@ check "a taken name is refused" 'up a Riyad 3 Hadees Nawawi small.pdf | grep -q 
 check "a member may not upload" 'go m -d "username=amina&password=pw1" $u/Home/Check > /dev/null &&
   up m Other 1 Quran Someone small.pdf | grep -q "302 .*/Home/log?ReturnUrl"'
 check "a download may not leave Files" 'go a "$u/Book/DownloadFile?name=../Web.config" | grep -q "^404 "'
-check "deleting a book leaves the other" 'go a "$u/Book/DeleteBook?name=Jalalayn" > $t/d && grep -q "<td>Riyad</td>" $t/d && ! grep -q Jalalayn $t/d'
+check "a GET deletes nothing; Delete deletes the book and leaves the other" 'go a "$u/Book/DeleteBook?name=Jalalayn" | grep -q "^404 " &&
+  tok=$(go a $u/Book/IndexBook | grep -om1 "value=\"[^\"]*\" /><button" | cut -d\" -f2) &&
+  go a -d "name=Jalalayn&__RequestVerificationToken=$tok" $u/Book/DeleteBook > $t/d && grep -q "<td>Riyad</td>" $t/d && ! grep -q Jalalayn $t/d'
 
 for c in Quran:Tafsir:Riyad Hadees:Riyad:Tafsir; do
   IFS=: read page own other <<< $c

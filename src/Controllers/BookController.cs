@@ -20,6 +20,8 @@ namespace Online_Book_Store_Project.Controllers
 
 
         [Authorize(Users="Admin")]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult DeleteBook()
         {
             
