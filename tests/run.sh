@@ -21,7 +21,8 @@ check "home page lists the books" 'curl -s $u/ | grep -q "<td>Tafsir</td><td>Ibn
 
 check "a member signs up, logs in and sees the books" 'go m -d "User=amina&Password=pw1" $u/SignUp/Save | grep -q "302 .*/Home/Index" &&
   go m -d "username=amina&password=pw1" $u/Home/Check | grep -q "302 .*/$" && go m $u/Book/IndexBook | grep -q Tafsir'
-check "a wrong password goes back to the login page, no cookie" 'go x -d "username=amina&password=bad" $u/Home/Check | grep -q "302 .*/Home/log" && ! grep -q AUTH $t/x'
+check "a wrong password goes back to the login page, which says so, no cookie" 'go x -d "username=amina&password=bad" $u/Home/Check | grep -q "302 .*/Home/log" &&
+  go x $u/Home/log | grep -q "Wrong name or password" && ! grep -q AUTH $t/x'
 check "Admin logs in with the configured password" 'go a -d "username=Admin&password=admin-pass" $u/Home/Check | grep -q "302 .*/$" && grep -q AUTH $t/a'
 check "Admin with a wrong password gets no cookie" 'go y -d "username=Admin&password=bad" $u/Home/Check | grep -q "302 .*/Home/log" && ! grep -q AUTH $t/y'
 check "after logging out the books need a login" 'go m $u/Home/LogOut > /dev/null && go m $u/Book/IndexBook | grep -q "302 .*/Home/log?ReturnUrl"'

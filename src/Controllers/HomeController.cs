@@ -12,17 +12,14 @@ namespace Online_Book_Store_Project.Controllers
     public class HomeController : Controller
     {
         /// <summary>
-        /// Static, so this flag is shared across all requests and users; 1 marks a failed login, 0
-        /// a success.
+        /// Kept in TempData, so each visitor's flag lasts until the login page reads it; 1 marks a
+        /// failed login, 0 a success.
         /// </summary>
-        public static int i;
+        public int i { get { return Convert.ToInt32(TempData["i"]); } set { TempData["i"] = value; } }
         IUserStore user;
         IBookStore book;
 
         public HomeController(IUserStore s, IBookStore b) {
-            // Each request builds a new controller, so this resets the shared flag for every
-            // visitor.
-            i = 0;
             user = s;
             book = b;
         }    
