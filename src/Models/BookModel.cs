@@ -43,11 +43,13 @@ namespace Online_Book_Store_Project.Models
         public void save(Book book)
         {
 
-            Database1Entities8 s1 = new Database1Entities8();
-            // Every book is recorded under the same folder the controllers read from.
-            book.Location = "Files";
-            s1.Books.Add(book);
-            s1.SaveChanges();
+            using (Database1Entities8 s1 = new Database1Entities8())
+            {
+                // Every book is recorded under the same folder the controllers read from.
+                book.Location = "Files";
+                s1.Books.Add(book);
+                s1.SaveChanges();
+            }
         }
 
 
@@ -55,31 +57,37 @@ namespace Online_Book_Store_Project.Models
         public List<Book> getData()
         {
 
-            Database1Entities8 s1 = new Database1Entities8();
-            List<Book> books = s1.Books.ToList();
-            return books;
+            using (Database1Entities8 s1 = new Database1Entities8())
+            {
+                List<Book> books = s1.Books.ToList();
+                return books;
+            }
         }
         public Boolean IsExist(string name)
         {
-            Database1Entities8 s1 = new Database1Entities8();
-            // Find looks up by primary key, which this code treats as the book name.
-            if (s1.Books.Find(name) != null)
+            using (Database1Entities8 s1 = new Database1Entities8())
             {
-                return true;
+                // Find looks up by primary key, which this code treats as the book name.
+                if (s1.Books.Find(name) != null)
+                {
+                    return true;
+                }
+                return false;
             }
-            return false;
 
         }
 
         public Boolean deleteBook(String name)
         {
            
-            Database1Entities8 s1 = new Database1Entities8(); 
-            // An unknown name gives null, and Remove then throws; true is returned only when the
-            // delete succeeds.
-            Book b = s1.Books.Find((name));
-            s1.Books.Remove(b);
-            s1.SaveChanges();
+            using (Database1Entities8 s1 = new Database1Entities8())
+            {
+                // An unknown name gives null, and Remove then throws; true is returned only when the
+                // delete succeeds.
+                Book b = s1.Books.Find((name));
+                s1.Books.Remove(b);
+                s1.SaveChanges();
+            }
 
             
             return true;

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Web;
 using WebMatrix.WebData;
 using System.Data.SqlClient;
@@ -38,14 +39,15 @@ namespace Online_Book_Store_Project.Models
         }
         public Boolean IsExist(string name)
         {
-            Database2Entities2 s1 = new Database2Entities2();
-            // Find uses the primary key, which is the int Id, so passing a name string does not
-            // match that key type.
-            if (s1.Users.Find(name) != null)
+            using (Database2Entities2 s1 = new Database2Entities2())
             {
-                return true;
+                // The key is the int Id, so the name is looked up in UserName.
+                if (s1.Users.FirstOrDefault(x => x.UserName == name) != null)
+                {
+                    return true;
+                }
+                return false;
             }
-            return false;
 
         }
 
