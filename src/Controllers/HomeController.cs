@@ -15,7 +15,7 @@ namespace Online_Book_Store_Project.Controllers
         /// Kept in TempData, so each visitor's flag lasts until the login page reads it; 1 marks a
         /// failed login, 0 a success.
         /// </summary>
-        public int i { get { return Convert.ToInt32(TempData["i"]); } set { TempData["i"] = value; } }
+        public int loginFailed { get { return Convert.ToInt32(TempData["loginFailed"]); } set { TempData["loginFailed"] = value; } }
         IUserStore user;
         IBookStore book;
 
@@ -52,7 +52,7 @@ namespace Online_Book_Store_Project.Controllers
                 bool auth = FormsAuthentication.Authenticate(u, p);
                 if (auth)
                 {
-                    i = 0;
+                    loginFailed = 0;
                     // The cookie name must stay "Admin" to match the Authorize(Users="Admin")
                     // checks.
                     FormsAuthentication.SetAuthCookie(u, false);
@@ -60,20 +60,20 @@ namespace Online_Book_Store_Project.Controllers
                 }
                 else
                 {
-                    i = 1;
+                    loginFailed = 1;
                     return RedirectToAction("log");
                 }
             }
 
             else if (user.verify(u, p))
             {
-                i = 0;
+                loginFailed = 0;
                 return RedirectToAction("Index");
             }
 
             else
             {
-                i = 1;
+                loginFailed = 1;
                 return RedirectToAction("log");
             }
 
