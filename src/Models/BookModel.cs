@@ -59,8 +59,7 @@ namespace Online_Book_Store_Project.Models
 
             using (Database1Entities8 s1 = new Database1Entities8())
             {
-                List<Book> books = s1.Books.ToList();
-                return books;
+                return s1.Books.ToList();
             }
         }
         public Boolean IsExist(string name)
@@ -84,7 +83,7 @@ namespace Online_Book_Store_Project.Models
             {
                 // An unknown name gives null, and Remove then throws; true is returned only when the
                 // delete succeeds.
-                Book b = s1.Books.Find((name));
+                Book b = s1.Books.Find(name);
                 s1.Books.Remove(b);
                 s1.SaveChanges();
             }
