@@ -8,10 +8,10 @@ namespace Online_Book_Store_Project.Controllers
 {
     public class SignUpController : Controller
     {
-        public IUserStore u;
-        public SignUpController(IUserStore u1)
+        public IUserStore user;
+        public SignUpController(IUserStore s)
         {
-            u = u1;
+            user = s;
         }
         // GET: SignUp
         public ActionResult SignUp()
@@ -24,7 +24,7 @@ namespace Online_Book_Store_Project.Controllers
         {
             // A name that already exists makes CreateUserAndAccount throw, and nothing here
             // catches it.
-            u.save(Request["User"], Request["Password"]);
+            user.save(Request["User"], Request["Password"]);
             // The relative action name resolves to /Home/Index.
             return RedirectToAction("../Home/Index");
         }
